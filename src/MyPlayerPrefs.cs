@@ -1,0 +1,31 @@
+using UnityEngine;
+
+/// <summary>
+/// Key names for PlayerPrefs entries; renaming a value orphans data already saved under the old
+/// key.
+/// </summary>
+public class MyPlayerPrefs : MonoBehaviour {
+
+	public static string musicValue = "musicValue";
+	public static string fxValue = "fxValue";
+	/// <summary>
+	/// Highest unlocked level index, compared against TotalLevels and card indices in level
+	/// selection.
+	/// </summary>
+	public static string LevelsUnlocked = "LevelsUnlocked";
+
+	// PowerUps
+	public static string isRocketLauncherPurchased = "isRocketLauncherPurchased";
+	public static string removeAds = "removeAds";
+	public static string doubleTime = "doubleTime";
+	public static string doubleStamina = "doubleStamina";
+	public static string doubleHealth = "doubleHealth";
+	public static string showTutorial = "showTutorial";
+	public static string coins = "coins";
+	public static string playingForTheFirstTime = "playingForTheFirstTime";
+	public static string RobotSelectionFirstTime = "RobotSelectionFirstTime";
+
+	public static string robot1 = "robot1";
+	public static string robot2 = "robot2";
+	public static string robot3 = "robot3";
+}
