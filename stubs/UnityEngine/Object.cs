@@ -10,7 +10,9 @@ using System.Reflection;
 namespace UnityEngine {
 	public class Object {
 		internal bool destroyed;
-		public string name;
+		string objectName;
+
+		public virtual string name { get { return objectName; } set { objectName = value; } }
 
 		public static implicit operator bool (Object o) {
 			return !ReferenceEquals (o, null) && !o.destroyed;
@@ -171,6 +173,7 @@ namespace UnityEngine {
 	public class Component : Object {
 		internal bool awoken, live, started;
 		public GameObject gameObject { get; internal set; }
+		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 		public Transform transform { get { return gameObject.transform; } }
 		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
 
