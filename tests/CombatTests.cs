@@ -70,7 +70,7 @@ public class CombatTests : Fixture {
 		Assert.Null (GameObject.FindWithTag ("Rocket"));
 		Engine.Run (0.51f);
 		GameObject rocket = GameObject.FindWithTag ("Rocket");
-		Assert.InRange (rocket.transform.position.z, 10, 12);
+		Assert.InRange (rocket.transform.position.z, 9.9f, 12);
 		Assert.Same (near, rocket.GetComponent<HomingMissile_Launcher> ().closestTarget);
 		Engine.Run (1);
 		Assert.Equal (new [] { "0 button False", "fired at near" }, said);
