@@ -268,13 +268,15 @@ public class LevelTests : Fixture {
 		Assert.Equal (0, hero.healthLeft);
 	}
 
-	[Theory]
-	[InlineData (2, true)]
-	[InlineData (3, false)]
-	public void LegColliderStaysOnlyOnItsLevels (int level, bool kept) {
-		GameConstants.currentLevel = level;
-		HeroControllerExtension hero = Hero ();
-		Engine.Run (0.01f);
-		Assert.Equal (kept, hero.rightLegCollider.enabled);
+	[Fact]
+	public void LegColliderStaysOnlyOnItsLevels () {
+		var kept = new List<int> ();
+		for (GameConstants.currentLevel = 0; GameConstants.currentLevel <= 12; GameConstants.currentLevel++) {
+			HeroControllerExtension hero = Hero ();
+			Engine.Run (0.01f);
+			if (hero.rightLegCollider.enabled) kept.Add (GameConstants.currentLevel);
+			UnityEngine.Object.Destroy (hero.gameObject);
+		}
+		Assert.Equal (new [] { 2, 4, 7, 8, 10, 11, 12 }, kept);
 	}
 }
