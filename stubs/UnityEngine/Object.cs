@@ -175,7 +175,7 @@ namespace UnityEngine {
 		public GameObject gameObject { get; internal set; }
 		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 		public Transform transform { get { return gameObject.transform; } }
-		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
+		public string tag { get { return gameObject.tag; } }
 
 		public bool CompareTag (string tag) {
 			return gameObject.CompareTag (tag);
@@ -183,10 +183,6 @@ namespace UnityEngine {
 
 		public T GetComponent<T> () {
 			return gameObject.GetComponent<T> ();
-		}
-
-		public Component GetComponent (Type type) {
-			return gameObject.GetComponent (type);
 		}
 
 		public T GetComponentInParent<T> () {
