@@ -106,8 +106,8 @@ public static class GamePlayScene {
 		enemy = body.AddComponent<EnemyAI> ();
 		body.AddComponent<EnemyHealth> ();
 		body.AddComponent<Animation> ();
-		body.AddComponent<SWS.splineMove> ().waypoints = new [] { Make ("Waypoint").transform };
-		body.GetComponent<SWS.splineMove> ().waypoints [0].position = body.transform.position;
+		body.AddComponent<SWS.splineMove> ().waypoints = new [] { Make ("Waypoint0").transform, Make ("Waypoint1").transform };
+		body.GetComponent<SWS.splineMove> ().waypoints [0].position = new Vector3 (0, 0, 5);
 		Hit hit = Add<Hit> ("HitZone", body.transform);
 		hit.parent_ = body.transform;
 		hit.hitAnim = body.GetComponent<Animation> ();
@@ -161,6 +161,7 @@ public static class Program {
 			player.position += new Vector3 (0, 0, 0.2f);
 			Engine.Run (0.05f);
 		}
+		Debug.Log ("Host: the enemy walked its path from (0, 0, 10) and meets the player at " + GamePlayScene.enemy.transform.position);
 		Engine.Run (3);
 		for (int i = 0; i < 2; i++) {
 			Press ("punch", () => GamePlayScene.fist.transform.position = GamePlayScene.enemy.transform.position);

@@ -92,22 +92,24 @@ public class CombatTests : Fixture {
 		Engine.LoadScene ("GamePlay");
 		EnemyAI ai = enemy;
 		ai.isSeaAnimalAttack = true;
+		Engine.Run (2.2f);
+		Assert.Equal (Vector3.zero, ai.transform.position);
 		Transform player = GamePlayScene.player.transform;
-		player.position = new Vector3 (0, 0, 4);
+		player.position = new Vector3 (0, 0, -6);
 		Engine.Run (0.02f);
 		Assert.Equal (EnemyAI.State.alert, ai.state);
 		Assert.Equal (ai.runSpeed, ai.GetComponent<SWS.splineMove> ().speed);
-		player.position = new Vector3 (0, 0, 9);
+		player.position = new Vector3 (0, 0, -1);
 		Engine.Run (1.02f);
 		Assert.Equal (EnemyAI.State.attack, ai.state);
 		Assert.Equal (new [] { "attacked 10" }, said);
-		player.position = new Vector3 (0, 0, 5);
+		player.position = new Vector3 (0, 0, -5);
 		Engine.Run (0.02f);
 		Assert.Equal (EnemyAI.State.alert, ai.state);
 		for (int i = 0; i < 2; i++) {
 			fist.transform.position = ai.transform.position;
 			Engine.Run (0.02f);
-			fist.transform.position = Vector3.zero;
+			fist.transform.position = new Vector3 (5, 0, 0);
 			Engine.Run (1.02f);
 		}
 		Assert.Equal (EnemyAI.State.death, ai.state);

@@ -1,5 +1,5 @@
 // Stand-in for the SWS waypoint mover (splineMove): moves its object along the waypoints at its speed
-// in straight lines; Pause holds it for some seconds, or until Resume when given 0.
+// in straight lines; Pause holds it until Resume.
 using UnityEngine;
 
 namespace SWS {
@@ -9,7 +9,6 @@ namespace SWS {
 		int next;
 		bool moving;
 		bool paused;
-		float pauseLeft;
 
 		public void StartMove () {
 			next = 0;
@@ -19,7 +18,6 @@ namespace SWS {
 
 		public void Pause (float seconds) {
 			paused = true;
-			pauseLeft = seconds;
 		}
 
 		public void Resume () {
@@ -35,7 +33,6 @@ namespace SWS {
 		}
 
 		void Update () {
-			if (paused && pauseLeft > 0) paused = (pauseLeft -= Time.deltaTime) > 0;
 			if (!moving || paused || waypoints == null || next >= waypoints.Length) return;
 			Vector3 way = waypoints [next].position - transform.position;
 			float step = speed * Time.deltaTime;

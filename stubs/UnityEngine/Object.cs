@@ -1,6 +1,6 @@
 // Stand-in for the game engine's object model (Object, GameObject, Component, Behaviour, MonoBehaviour,
 // Transform, Coroutine). Not the engine: plain C# written from the calls the scripts in src/ make.
-// Positions are world positions; a child does not follow its parent.
+// Positions are world positions; moving or turning a transform carries its children with it.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -241,8 +241,8 @@ namespace UnityEngine {
 	public class Transform : Component {
 		Transform parentTransform;
 		internal readonly List<Transform> children = new List<Transform> ();
-		public Vector3 position;
-		public Quaternion rotation = Quaternion.identity;
+		Vector3 worldPosition;
+		Quaternion worldRotation = Quaternion.identity;
 		public Vector3 localScale = new Vector3 (1, 1, 1);
 
 		public Transform parent {
@@ -253,6 +253,27 @@ namespace UnityEngine {
 				parentTransform = value;
 				if (value) value.children.Add (this);
 				if (was != gameObject.activeInHierarchy) Engine.ActiveChanged (gameObject, !was);
+			}
+		}
+
+		public Vector3 position {
+			get { return worldPosition; }
+			set {
+				Vector3 move = value - worldPosition;
+				worldPosition = value;
+				foreach (Transform child in children) child.position += move;
+			}
+		}
+
+		public Quaternion rotation {
+			get { return worldRotation; }
+			set {
+				Quaternion turn = value * new Quaternion (-worldRotation.x, -worldRotation.y, -worldRotation.z, worldRotation.w);
+				worldRotation = value;
+				foreach (Transform child in children) {
+					child.position = worldPosition + turn * (child.position - worldPosition);
+					child.rotation = turn * child.rotation;
+				}
 			}
 		}
 
