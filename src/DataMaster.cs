@@ -16,11 +16,12 @@ public class DataMaster : MonoBehaviour {
 			StartCoroutine(ShowDailyAward());
 		}
 
-		// The static flag records the session start once per run, so later scene loads keep it.
-		if(!GameConstants.adjustTimer){
-			GameConstants.adjustTimer = true;
-			GameConstants.gameStartTime = Convert.ToInt64(DateTime.Now.ToBinary().ToString());
-		}
+		// The static flag marks a run's first load: the session start, the stored total and the gap
+		// since the last quit are counted once per run, so later scene loads keep them.
+		if(GameConstants.adjustTimer)
+			return;
+		GameConstants.adjustTimer = true;
+		GameConstants.gameStartTime = Convert.ToInt64(DateTime.Now.ToBinary().ToString());
 
 		currentDate = System.DateTime.Now;
 		// With no saved quit time the default is now, so the first gap is zero.

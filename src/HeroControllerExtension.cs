@@ -99,6 +99,10 @@ public class HeroControllerExtension : MonoBehaviour
 
     public void SetFlyParticles(bool check)
     {
+        for (int i = 0; i < flyParticles.Length; i++)
+        {
+            flyParticles[i].SetActive(check);
+        }
     }
 
     void OnTriggerEnter(Collider other)

@@ -303,6 +303,7 @@ public class SoundManager : MonoBehaviour {
 		
 	public void PlayFlyTakeOffSound(){
 		flyTakeOff.volume = soundValue;
+		flyTakeOff.Play ();
 	}
 
 	public void HeroTransferSound(){

@@ -24,9 +24,9 @@ public class TrailEffectManager : MonoBehaviour {
 		}
 	}
 	IEnumerator showTrailBack () {
-		// Starting at 0.2: 0.2 → 0.15 → 0.1, then the direction flips; float drift can add one
-		// more step.
-		if (trailRender.time > 0.1f) {
+		// Starting at 0.2: 0.2 → 0.15 → 0.1 → 0.05, then the direction flips; float drift can add
+		// one more step.
+		if (trailRender.time >= 0.1f) {
 			trailRender.time = trailRender.time - 0.05f;
 		} else {
 			isMoveUp = true;
@@ -35,8 +35,7 @@ public class TrailEffectManager : MonoBehaviour {
 		showTrailEffect ();
 	}
 	IEnumerator showTrailNext () {
-		// Starting at 0.1 the test fails at once, so the next pass flips back down; any value
-		// below 0.1 rises by 0.05.
+		// At 0.1 the next pass flips back down; any value below 0.1 rises by 0.05.
 		if (trailRender.time < 0.1f) {
 			trailRender.time = trailRender.time + 0.05f;
 		} else {

@@ -98,13 +98,13 @@ public class EffectTests : Fixture {
 
 	[Fact]
 	public void TrailPulsesAndRotationParticlesAndWaterFollowTheirSettings () {
-		TrailEffectManager trail = Script<TrailEffectManager> (t => t.gameObject.AddComponent<TrailRenderer> ().time = 0.2f);
+		TrailEffectManager trail = Script<TrailEffectManager> (t => t.gameObject.AddComponent<TrailRenderer> ().time = 0.1f);
 		var times = new List<float> ();
 		for (int i = 0; i < 10; i++) {
 			Engine.Run (0.1f);
 			times.Add (trail.GetComponent<TrailRenderer> ().time);
 		}
-		Assert.InRange (times.Min (), 0.04f, 0.1f);
+		Assert.Equal (new [] { 0.05f, 0.1f }, new [] { times.Min (), times.Max () });
 		Assert.Contains (times.Skip (1).Zip (times, (b, a) => b - a), d => d > 0.04f);
 		SimpleRotate spin = Script<SimpleRotate> ();
 		Engine.Run (1);

@@ -34,8 +34,9 @@ public class LevelTests : Fixture {
 		sound.PlayHumanDeathSound ();
 		Assert.False (sound.hit.isPlaying || sound.death.isPlaying);
 		sound.PlayOuchSound ();
-		Assert.Equal (0.6f, sound.ouch.volume);
-		Assert.True (sound.ouch.isPlaying);
+		sound.PlayFlyTakeOffSound ();
+		Assert.Equal (new [] { 0.6f, 0.6f }, new [] { sound.ouch.volume, sound.flyTakeOff.volume });
+		Assert.True (sound.ouch.isPlaying && sound.flyTakeOff.isPlaying);
 	}
 
 	[Fact]
@@ -266,6 +267,11 @@ public class LevelTests : Fixture {
 		hero.ApplyDamage (500);
 		Assert.Equal (new [] { 0.75f, 0f }, said);
 		Assert.Equal (0, hero.healthLeft);
+		hero.flyParticles = new [] { Make ("fly0", hero.transform, false), Make ("fly1", hero.transform, false) };
+		hero.SetFlyParticles (true);
+		Assert.True (hero.flyParticles.All (On));
+		hero.SetFlyParticles (false);
+		Assert.False (hero.flyParticles.Any (On));
 	}
 
 	[Fact]

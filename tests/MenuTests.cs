@@ -1,12 +1,16 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 using static GamePlayScene;
 
 public class MenuTests : Fixture {
-	const string Sku = "com.pelderix.flying.spider.superhero.survival.";
+	/// <summary>An SKU as the script holds it, so the tests never write one out.</summary>
+	static string Sku (object script, string field) {
+		return (string)script.GetType ().GetField (field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue (script);
+	}
 
 	[Fact]
 	public void DailyRewardOnFirstRunIsClaimedForFiftyCoins () {
@@ -36,11 +40,13 @@ public class MenuTests : Fixture {
 		PlayerPrefs.SetInt (MyPlayerPrefs.playingForTheFirstTime, 1);
 		PlayerPrefs.SetString ("sysString", DateTime.Now.AddHours (-gap).ToBinary ().ToString ());
 		PlayerPrefs.SetString ("differnce", TimeSpan.FromHours (stored).ToString ());
-		Engine.LoadScene ("GamePlay");
-		Engine.Run (1.1f);
+		for (int load = 0; load < 2; load++) {
+			Engine.LoadScene ("GamePlay");
+			Engine.Run (1.1f);
+			Assert.Equal (rewarded ? 1 : 0, offered);
+			Assert.Equal (rewarded ? 0 : stored + gap, Math.Round (GameConstants.difference.TotalHours, 2));
+		}
 		DataMaster.OnClaimReward -= count;
-		Assert.Equal (rewarded ? 1 : 0, offered);
-		Assert.Equal (rewarded ? 0 : stored + gap, Math.Round (GameConstants.difference.TotalHours, 2));
 		Engine.Quit ();
 		Assert.Equal (rewarded ? 0 : stored + gap, Math.Round (TimeSpan.Parse (PlayerPrefs.GetString ("differnce")).TotalHours, 2));
 		Assert.True ((DateTime.Now - DateTime.FromBinary (long.Parse (PlayerPrefs.GetString ("sysString")))).TotalSeconds < 5);
@@ -82,7 +88,7 @@ public class MenuTests : Fixture {
 		levelSelection.unloackAllButtonClicked ();
 		Assert.Equal (0, PlayerPrefs.GetInt (MyPlayerPrefs.LevelsUnlocked));
 		Assert.True (On (levelSelection.levelCards.GetChild (1).GetChild (0).gameObject));
-		Billing.MarkPaid (Sku + "unlock_all_levels");
+		Billing.MarkPaid (Sku (levelSelection, "unlockAllLevels"));
 		levelSelection.unloackAllButtonClicked ();
 		Assert.Equal (12, PlayerPrefs.GetInt (MyPlayerPrefs.LevelsUnlocked));
 		Assert.False (On (levelSelection.levelCards.GetChild (12).GetChild (1).gameObject));
@@ -176,7 +182,7 @@ public class MenuTests : Fixture {
 		RobotSelectionHandler robots = OpenRobots (0);
 		robots.unlockAllButtonClicked ();
 		Assert.Equal (0, PlayerPrefs.GetInt (MyPlayerPrefs.robot1));
-		Billing.MarkPaid (Sku + "unlock_all_spiders");
+		Billing.MarkPaid (Sku (robots, "unlockAllLRobots"));
 		robots.unlockAllButtonClicked ();
 		Assert.Equal (new [] { 1, 1, 1 }, new [] { MyPlayerPrefs.robot1, MyPlayerPrefs.robot2, MyPlayerPrefs.robot3 }.Select (k => PlayerPrefs.GetInt (k)));
 		Assert.False (On (robots.unloackAllButton));
@@ -197,7 +203,7 @@ public class MenuTests : Fixture {
 		store.InAppClicked ("double_time");
 		Assert.Equal (0, PlayerPrefs.GetInt (MyPlayerPrefs.doubleTime));
 		foreach (string item in new [] { "remove_ads", "double_stamina", "double_health" }) {
-			Billing.MarkPaid (Sku + item);
+			Billing.MarkPaid (Sku (store, "prefix") + item);
 			store.InAppClicked (item);
 		}
 		Assert.Equal (new [] { 1, 0, 1, 1 }, new [] { MyPlayerPrefs.removeAds, MyPlayerPrefs.doubleTime, MyPlayerPrefs.doubleStamina, MyPlayerPrefs.doubleHealth }.Select (k => PlayerPrefs.GetInt (k)));
@@ -231,7 +237,7 @@ public class MenuTests : Fixture {
 		Assert.Equal (ConsoliAds.Instance.RateUsURL (), Application.lastOpenedURL);
 		dialog.RemoveAdsClicked ();
 		Assert.True (On (dialog.removeAdsButton));
-		Billing.MarkPaid (Sku + "remove_ads");
+		Billing.MarkPaid (Sku (dialog, "removeAds"));
 		dialog.RemoveAdsClicked ();
 		Assert.Equal (1, PlayerPrefs.GetInt (MyPlayerPrefs.removeAds));
 		Assert.False (On (dialog.removeAdsButton));
