@@ -56,8 +56,8 @@ public class HomingMissile_Launcher : MonoBehaviour
     void fireRocket()
     {
 
-        // Only the first entry is null-checked; the list comes from Start and is never refreshed.
-        if (enemiesInScene.Length > 0 && enemiesInScene[0] != null)
+        // Destroyed entries are skipped; the list comes from Start and is never refreshed.
+        if (System.Array.Exists(enemiesInScene, enemy => enemy != null))
         {
             closestTarget = findClosestTarget();
             enemyFound = true;
@@ -75,6 +75,8 @@ public class HomingMissile_Launcher : MonoBehaviour
 
         for (var i = 0; i < enemiesInScene.Length; i++)
         {
+            if (enemiesInScene[i] == null)
+                continue;
             Vector3 difference = enemiesInScene[i].transform.position - rocketLauncher.transform.position;
             float sqrMagnitude = difference.sqrMagnitude;
             // Squared distances avoid square roots; ordering stays the same, e.g. 9 < 16 matches 3

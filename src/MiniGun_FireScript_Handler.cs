@@ -22,7 +22,7 @@ public class MiniGun_FireScript_Handler : MonoBehaviour {
 	public float barrelRotationSpeed;
 
 	public bool firing;
-	public bool stopping;
+	public bool stopping = true;
 
 	ParticleSystem pst;
 
@@ -68,6 +68,7 @@ public class MiniGun_FireScript_Handler : MonoBehaviour {
 			miniGun_FrontSideRotator.transform.GetChild(0).GetComponent<MeshRenderer> ().enabled = true;
 		} else if (!gunStartFiring) {
 			once = false;
+			StopCoroutine ("spawnEmptyBullets");
 			firing = false;
 			stopping = true;
 
@@ -112,6 +113,6 @@ public class MiniGun_FireScript_Handler : MonoBehaviour {
 	void fireBarrel_Rotation () {
 		// Adds Time.deltaTime * barrelRotationSpeed degrees around the local z axis each frame, so
 		// spin speed does not depend on frame rate.
-		miniGun_FrontSideRotator.transform.Rotate (miniGun_FrontSideRotator.transform.rotation.x, miniGun_FrontSideRotator.transform.rotation.y, miniGun_FrontSideRotator.transform.rotation.z + Time.deltaTime * barrelRotationSpeed);
+		miniGun_FrontSideRotator.transform.Rotate (0, 0, Time.deltaTime * barrelRotationSpeed);
 	}
 }

@@ -36,6 +36,7 @@ public class CombatTests : Fixture {
 		Assert.True (tracer.emission.enabled && sound.miniGunFireSound.isPlaying);
 		Assert.True (gun.miniGun_FrontSideRotator.transform.GetChild (0).GetComponent<MeshRenderer> ().enabled);
 		Assert.NotEqual (Quaternion.identity.w, gun.miniGun_FrontSideRotator.transform.rotation.w);
+		Assert.Equal (Quaternion.Euler (0, 0, 35 * 3.6f).z, gun.miniGun_FrontSideRotator.transform.rotation.z, 4);
 		Assert.Equal (34, hits.Count (e => e == enemy));
 		gun.fireButton_State (false);
 		Engine.Run (0.6f);
@@ -52,9 +53,11 @@ public class CombatTests : Fixture {
 		LauncherMechanics_Handler.SetRocketButton += on => said.Add (Time.time + " button " + on);
 		HomingMissile_Launcher.RocketFired += (e, r) => said.Add ("fired at " + e.name);
 		Body ("Launcher", Vector3.zero).GetComponent<Collider> ().enabled = false;
+		GameObject first = Body ("Enemy", new Vector3 (0, 0, 30));
 		GameObject far = Body ("Enemy", new Vector3 (0, 0, 40));
 		GameObject near = Body ("Enemy", new Vector3 (0, 0, 20));
 		near.name = "near";
+		GameObject nearest = Body ("Enemy", new Vector3 (10, 0, 0));
 		near.AddComponent<CharacterDamage> ();
 		Trigger (Make ("area", near.transform), 0.1f).transform.position = near.transform.position;
 		near.transform.GetChild (0).gameObject.AddComponent<RocketDamage_AreaHandler> ().isEnemy = true;
@@ -68,7 +71,10 @@ public class CombatTests : Fixture {
 		launcher.rocketLauncher_Clicked ();
 		Engine.Run (0.99f);
 		Assert.Null (GameObject.FindWithTag ("Rocket"));
-		Engine.Run (0.51f);
+		Engine.Run (0.02f);
+		Object.Destroy (first);
+		Object.Destroy (nearest);
+		Engine.Run (0.49f);
 		GameObject rocket = GameObject.FindWithTag ("Rocket");
 		Assert.InRange (rocket.transform.position.z, 9.9f, 12);
 		Assert.Same (near, rocket.GetComponent<HomingMissile_Launcher> ().closestTarget);

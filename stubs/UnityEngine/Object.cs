@@ -217,6 +217,7 @@ namespace UnityEngine {
 	public class Coroutine {
 		internal MonoBehaviour owner;
 		internal IEnumerator routine;
+		internal string methodName;
 		internal double wakeAt;
 		internal int wakeFrame;
 	}
@@ -230,11 +231,17 @@ namespace UnityEngine {
 		}
 
 		public Coroutine StartCoroutine (string methodName) {
-			return StartCoroutine ((IEnumerator)Engine.Call (this, methodName, null));
+			Coroutine co = StartCoroutine ((IEnumerator)Engine.Call (this, methodName, null));
+			co.methodName = methodName;
+			return co;
 		}
 
 		public void StopCoroutine (IEnumerator routine) {
 			Engine.coroutines.RemoveAll (c => c.owner == this && c.routine == routine);
+		}
+
+		public void StopCoroutine (string methodName) {
+			Engine.coroutines.RemoveAll (c => c.owner == this && c.methodName == methodName);
 		}
 	}
 
