@@ -21,7 +21,7 @@ public class DataMaster : MonoBehaviour {
 		if(GameConstants.adjustTimer)
 			return;
 		GameConstants.adjustTimer = true;
-		GameConstants.gameStartTime = Convert.ToInt64(DateTime.Now.ToBinary().ToString());
+		GameConstants.gameStartTime = DateTime.Now.ToBinary();
 
 		currentDate = System.DateTime.Now;
 		// With no saved quit time the default is now, so the first gap is zero.
@@ -50,8 +50,7 @@ public class DataMaster : MonoBehaviour {
 	void OnApplicationQuit() {
 		currentDate = System.DateTime.Now;
 
-		long temp = GameConstants.gameStartTime;
-		oldDate = DateTime.FromBinary(temp);
+		oldDate = DateTime.FromBinary(GameConstants.gameStartTime);
 		
 		TimeSpan difference = currentDate.Subtract(oldDate);
 		GameConstants.difference += difference;

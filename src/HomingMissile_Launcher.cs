@@ -7,7 +7,7 @@ using UnityEngine;
 public class HomingMissile_Launcher : MonoBehaviour
 {
     public delegate void RocketLauncherFired(GameObject enemy, HomingMissile_Launcher referenceObject);
-    public static event HomingMissile_Launcher.RocketLauncherFired RocketFired;
+    public static event RocketLauncherFired RocketFired;
 
     public GameObject closestTarget;
     public GameObject[] enemiesInScene;
@@ -83,7 +83,7 @@ public class HomingMissile_Launcher : MonoBehaviour
             // < 4.
             if (sqrMagnitude < smallestMag)
             {
-                temp = (enemiesInScene[i]);
+                temp = enemiesInScene[i];
                 smallestMag = sqrMagnitude;
             }
         }

@@ -31,7 +31,6 @@ public class MiniGun_FireScript_Handler : MonoBehaviour {
 
 	void Start () {
 		pst = bulletTracer.GetComponent <ParticleSystem> ();
-		var em = pst.emission;
 
 
 		
@@ -88,7 +87,7 @@ public class MiniGun_FireScript_Handler : MonoBehaviour {
 	IEnumerator spawnEmptyBullets () {
 		yield return new WaitForSeconds (0.1f);
 		if (gunStartFiring) {
-			var temp = Instantiate (emptyshells, emptyShellSpawn_location.transform.position, emptyShellSpawn_location.transform.rotation);
+			Instantiate (emptyshells, emptyShellSpawn_location.transform.position, emptyShellSpawn_location.transform.rotation);
 			StartCoroutine ("spawnEmptyBullets");
 		}
 	}
